@@ -13,10 +13,8 @@ public class MainButtons : MonoBehaviour {
 			
 	}
 
-	/// <summary>
-	/// Empty body, so a button wired to Btn_Play has no effect.
-	/// </summary>
 	public void Btn_Play()
 	{
+		Application.LoadLevel(Application.loadedLevel+1);
 	}
 }
