@@ -40,11 +40,10 @@ public class checklistSelect : MonoBehaviour {
 		{
 			PlayerPrefs.SetInt ("myCash", 500);
 			PlayerPrefs.SetInt ("levelbonus", 100);
-			// The balance text is set only on that first run; later loads keep the TextMesh's
-			// text.
-			cbalance.text = PlayerPrefs.GetInt ("myCash").ToString ();
 			cashcheck = true;
 		}
+		// The balance text is written on every start, so a reloaded shop shows the saved cash.
+		cbalance.text = PlayerPrefs.GetInt ("myCash").ToString ();
 
 	
 	}
