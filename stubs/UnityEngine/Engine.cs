@@ -32,6 +32,12 @@ namespace UnityEngine
 			Console.WriteLine (line);
 		}
 
+		// Every behaviour of the scene, as it stands when called.
+		static List<MonoBehaviour> Behaviours ()
+		{
+			return objects.SelectMany (go => go.components.OfType<MonoBehaviour> ()).ToList ();
+		}
+
 		static bool Runs (MonoBehaviour b)
 		{
 			return b && b.started && b.enabled && b.gameObject.activeInHierarchy;
@@ -44,7 +50,7 @@ namespace UnityEngine
 			Time.deltaTime = seconds * Time.timeScale;
 			Time.now += Time.deltaTime;
 			Time.sinceLoad += Time.deltaTime;
-			List<MonoBehaviour> all = objects.SelectMany (go => go.components.OfType<MonoBehaviour> ()).ToList ();
+			List<MonoBehaviour> all = Behaviours ();
 			foreach (MonoBehaviour b in all)
 				if (b && !b.started && b.awake && b.enabled && b.gameObject.activeInHierarchy) {
 					b.started = true;
@@ -123,7 +129,7 @@ namespace UnityEngine
 		// What the editor does to draw the scene: OnDrawGizmos on every active behaviour.
 		public static void DrawGizmos ()
 		{
-			foreach (MonoBehaviour b in objects.SelectMany (go => go.components.OfType<MonoBehaviour> ()).ToList ())
+			foreach (MonoBehaviour b in Behaviours ())
 				if (b.enabled && b.gameObject.activeInHierarchy)
 					b.Call ("OnDrawGizmos");
 		}
