@@ -92,13 +92,13 @@ public class heicalcollision : MonoBehaviour
 		{
 
             col.transform.GetComponentInParent<CharterScript>().enabled = false;
-			// The public field tag is set from the hit car's CharterScript and later picks
-			// traficCars[tag-1], so a car with tag 3 is re-enabled through traficCars[2].
-			tag = col.collider.gameObject.GetComponentInParent<CharterScript>().tag;
+			// The hit car's CharterScript number picks traficCars[number-1], so a car with tag 3 is
+			// re-enabled through traficCars[2].
+			int number = col.collider.gameObject.GetComponentInParent<CharterScript>().tag;
 		
-			print ("trafic car collided"+tag);
+			print ("trafic car collided"+number);
 			// Started by name so the three-second re-enable runs apart from the crash handling.
-			StartCoroutine("addCharterScripttoTraficCar");
+			StartCoroutine("addCharterScripttoTraficCar", number);
 
         }if(col.collider.tag == "civilian")
 		{
@@ -159,10 +159,10 @@ public class heicalcollision : MonoBehaviour
 		}
 	}
 
-	IEnumerator addCharterScripttoTraficCar()
+	IEnumerator addCharterScripttoTraficCar(int number)
 	{
 		yield return new WaitForSeconds(3f);
-		traficCars[tag-1].GetComponent<CharterScript>().enabled = true;
+		traficCars[number-1].GetComponent<CharterScript>().enabled = true;
 		
 	}
 }

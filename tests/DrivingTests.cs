@@ -182,22 +182,36 @@ public class DrivingTests : Scene
 	}
 
 	[Fact]
-	public void AHitTrafficCarStopsForThreeSeconds ()
+	public void HitTrafficCarsDriveOnFromTheirOwnHitsAndHitsStillCostLives ()
 	{
 		heicalcollision h = Bus ();
-		GameObject taxi = Rider ("taxi");
-		CharterScript drive = taxi.GetComponent<CharterScript> ();
-		drive.tag = 2;
-		drive.enabled = true;
-		GameObject body = Button ("taxi body", 0f, -50f);
-		body.tag = "cars";
-		body.transform.parent = taxi.transform;
-		h.traficCars = new[] { Obj ("taxi 1"), taxi };
-		Move (car, body);
-		Assert.False (drive.enabled);
-		Run (2.9f);
-		Assert.False (drive.enabled);
+		GameObject cone = Button ("cone", 20f, -50f);
+		CharterScript[] drives = new CharterScript[2];
+		GameObject[] bodies = new GameObject[2];
+		for (int i = 0; i < 2; i++) {
+			GameObject taxi = Rider ("taxi" + i);
+			drives [i] = taxi.GetComponent<CharterScript> ();
+			drives [i].tag = i + 1;
+			drives [i].enabled = true;
+			bodies [i] = Button ("taxi body" + i, i * 10f, -50f);
+			bodies [i].tag = "cars";
+			bodies [i].transform.parent = taxi.transform;
+		}
+		h.traficCars = new[] { drives [0].gameObject, drives [1].gameObject };
+		Move (car, bodies [0]);
+		Run (1f);
+		Move (car, bodies [1]);
+		Assert.False (drives [0].enabled || drives [1].enabled);
+		Run (1.9f);
+		Assert.False (drives [0].enabled);
 		Run (0.2f);
-		Assert.True (drive.enabled);
+		Assert.True (drives [0].enabled);
+		Assert.False (drives [1].enabled);
+		Run (1f);
+		Assert.True (drives [1].enabled);
+		Move (car, cone);
+		Assert.False (h.playerLife [0].activeSelf);
+		Run (4.1f);
+		Assert.True (dialogs.failed.activeSelf);
 	}
 }
