@@ -164,7 +164,10 @@ public class DMAD : MonoBehaviour{
     {
     	#if !UNITY_WSA
         if(bannerView != null)
+        {
         	bannerView.Destroy();
+        	bannerView = null;
+        }
         #endif
     }
 

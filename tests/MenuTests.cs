@@ -171,6 +171,10 @@ public class MenuTests : Scene
 		ads.gameAccount = GameAccount.DorriVex_Android;
 		go.SetActive (true);
 		Assert.Contains ("Banner shown: banner", Engine.Log);
+		ads.HideBanner ();
+		ads.ShowBanner ();
+		Assert.Equal (2, Count ("Analytics BannerReqested"));
+		Assert.Equal (2, Count ("Banner shown: banner"));
 		Assert.True (ads.ShowInterstitial ("3"));
 		Run (0.3f);
 		Assert.Contains ("Interstitial shown: inter", Engine.Log);
