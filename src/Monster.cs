@@ -11,6 +11,11 @@ public class Monster : MonoBehaviour {
         EasyTouch.On_TouchStart += On_TouchStart;
     }
 
+    void OnDisable()
+    {
+        EasyTouch.On_TouchStart -= On_TouchStart;
+    }
+
     void On_TouchStart( Gesture gesture)
     {
         // simulation box hit detection

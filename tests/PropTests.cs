@@ -9,10 +9,16 @@ public class PropTests : Scene
 	{
 		MainCamera ();
 		Obj ("touch").AddComponent<EasyTouch> ();
-		Obj ("monster").AddComponent<Monster> ().enemy = Obj ("enemy", false);
+		Monster monster = Obj ("monster").AddComponent<Monster> ();
+		monster.enemy = Obj ("enemy", false);
 		GameObject box = Button ("box", 0f);
+		monster.enabled = false;
+		Tap (box);
+		Assert.True (box);
+		monster.enabled = true;
 		Tap (box);
 		Assert.False (box);
+		Assert.Single (GameObject.FindGameObjectsWithTag ("Untagged"), o => o.name == "enemy(Clone)");
 		GameObject spawned = GameObject.Find ("enemy(Clone)");
 		Assert.InRange (Camera.main.WorldToScreenPoint (spawned.transform.position).y, 479.9f, 480.1f);
 	}
