@@ -18,8 +18,10 @@ public class CameraSwitchScript : MonoBehaviour {
 
 	void Awake()
 	{
-		// The tagged interior camera replaces any Inspector reference.
-		InsideCamera=GameObject.FindWithTag("innerCamera");
+		// The tagged interior camera fills in a missing Inspector reference. The lookup sees only
+		// active objects, so an interior camera that starts off must be set in the Inspector.
+		if(InsideCamera==null)
+			InsideCamera=GameObject.FindWithTag("innerCamera");
 	}
 
 	void Start () {

@@ -110,16 +110,17 @@ public class DrivingTests : Scene
 	{
 		MainCamera ();
 		Obj ("buttons").AddComponent<Mybutton> ();
-		GameObject inner = Obj ("inner");
+		GameObject inner = Obj ("inner", false);
 		inner.tag = "innerCamera";
-		GameObject button = Button ("camera", 0f);
+		GameObject button = Button ("camera", 0f, 0f, false);
 		SpriteRenderer icon = button.AddComponent<SpriteRenderer> ();
 		Sprite outside = icon.sprite = new Sprite ();
 		button.AddComponent<AudioSource> ();
 		CameraSwitchScript s = button.AddComponent<CameraSwitchScript> ();
+		s.InsideCamera = inner;
 		s.cam2 = new Sprite ();
 		s.clip = new AudioClip { name = "click" };
-		inner.SetActive (false);
+		button.SetActive (true);
 		Tap (button);
 		Assert.True (inner.activeSelf);
 		Assert.Same (s.cam2, icon.sprite);
