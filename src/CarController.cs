@@ -411,13 +411,15 @@ public class CarController : MonoBehaviour
 
 			GetCollider(0).steerAngle =  steer;
 			GetCollider(1).steerAngle =  steer;
-			// Colliders 0 and 1 steer, and 2 and 3 are driven. Braking cuts the drive torque on 2
-			// and 3.
+			// Colliders 0 and 1 steer, and 2 and 3 are driven (0 and 1 too with four-wheel drive).
+			// Braking cuts the drive torque on all four.
 			if (brake > 0) {
 				GetCollider(0).brakeTorque =  brake;
 				GetCollider(1).brakeTorque =  brake;
 				GetCollider(2).brakeTorque =  brake;
 				GetCollider(3).brakeTorque =  brake;
+				GetCollider(0).motorTorque = 0;
+				GetCollider(1).motorTorque = 0;
 				GetCollider(2).motorTorque = 0;
 				GetCollider(3).motorTorque = 0;
 			}
@@ -499,6 +501,8 @@ public class CarController : MonoBehaviour
 		GetCollider(1).brakeTorque =  GetComponent<Rigidbody>().mass*0.9f;
 		GetCollider(2).brakeTorque =  GetComponent<Rigidbody>().mass*0.9f;
 		GetCollider(3).brakeTorque =  GetComponent<Rigidbody>().mass*0.9f;
+		GetCollider(0).motorTorque = 0;
+		GetCollider(1).motorTorque = 0;
 		GetCollider(2).motorTorque = 0;
 		GetCollider(3).motorTorque = 0;
 	}

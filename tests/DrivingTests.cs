@@ -34,7 +34,7 @@ public class DrivingTests : Scene
 	}
 
 	[Fact]
-	public void GasWinsOverBrakeAndFourWheelDriveDrivesAllWheels ()
+	public void GasWinsOverBrakeAndBrakeOrPauseStopsFourWheelDrive ()
 	{
 		MainCamera ();
 		PlayerPrefs.SetInt ("fourwheeldrive", 1);
@@ -44,6 +44,13 @@ public class DrivingTests : Scene
 		Engine.Frame ();
 		Assert.All (c.wheels, w => Assert.Equal (600f, w.GetComponent<WheelCollider> ().motorTorque));
 		Assert.All (c.wheels, w => Assert.Equal (0f, w.GetComponent<WheelCollider> ().brakeTorque));
+		CarController.apply_gas = false;
+		Engine.Frame ();
+		Assert.All (c.wheels, w => Assert.Equal (0f, w.GetComponent<WheelCollider> ().motorTorque));
+		CarController.apply_gas = true;
+		Engine.Frame ();
+		c.Pause (true);
+		Assert.All (c.wheels, w => Assert.Equal (0f, w.GetComponent<WheelCollider> ().motorTorque));
 	}
 
 	[Fact]
