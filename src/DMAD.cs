@@ -81,6 +81,15 @@ public class DMAD : MonoBehaviour{
     void initializeAds()
     {
         #if !UNITY_WSA
+        // On iOS the requests below use the iOS ad units.
+        if(Application.platform == RuntimePlatform.IPhonePlayer)
+        {
+            gPBannerID = iOSBannerID;
+            gPInterstitialID = iOSInterstitialID;
+            gPCrossPromoID = iOSCrossPromoID;
+            gPRewardedID = iOSRewardedID;
+        }
+
         // Create instance of Rewarded Video Ad
         this.rewardBasedVideo = RewardBasedVideoAd.Instance;
 

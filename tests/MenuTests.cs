@@ -201,6 +201,23 @@ public class MenuTests : Scene
 	}
 
 	[Fact]
+	public void AdManagerOnIOSRequestsItsIOSAdUnits ()
+	{
+		Application.platform = RuntimePlatform.IPhonePlayer;
+		GameObject go = Obj ("DMAD", false);
+		DMAD ads = go.AddComponent<DMAD> ();
+		ads.gPBannerID = "banner";
+		ads.gPInterstitialID = "inter";
+		ads.iOSBannerID = "ios banner";
+		ads.iOSInterstitialID = "ios inter";
+		go.SetActive (true);
+		ads.ShowInterstitial ("3");
+		Run (0.3f);
+		Assert.Contains ("Banner shown: ios banner", Engine.Log);
+		Assert.Contains ("Interstitial shown: ios inter", Engine.Log);
+	}
+
+	[Fact]
 	public void EasyButtonReleaseGoesToTheStartMenu ()
 	{
 		Load (4);
