@@ -384,6 +384,8 @@ public class DMAD : MonoBehaviour{
         string url = "";
 
         url = "market://details?id=" + bundleIdentifier;
+        if(Application.platform == RuntimePlatform.IPhonePlayer)
+            url = iOSGameURL;
 
         LogEvent("RateUsBtnPressed");
         return url;
