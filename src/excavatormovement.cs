@@ -75,8 +75,8 @@ public class excavatormovement : MonoBehaviour {
 		// step by step.
 		if (!status) {
 			if(yamount>=0.0f){
-				yamount=yamount-0.005f;
 				excavatorbody.transform.Rotate (0,-yamount,0);
+				yamount=yamount-0.005f;
 			}
 		}
 		
