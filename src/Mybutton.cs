@@ -7,7 +7,7 @@ public class Mybutton : MonoBehaviour {
 	static public Mybutton mybutton;
 	// Use this for initialization
 	void Start () {	
-		mybutton = new Mybutton();
+		mybutton = this;
 		}
 
 	/// <summary>
