@@ -161,15 +161,13 @@ public class MenuTests : Scene
 	[Fact]
 	public void AdManagerRequestsAndShowsItsAdsAcrossScenes ()
 	{
-		GameObject go = Obj ("DMAD", false);
-		DMAD ads = go.AddComponent<DMAD> ();
-		ads.gPBannerID = "banner";
-		ads.gPInterstitialID = "inter";
-		ads.gPCrossPromoID = "promo";
-		ads.gPRewardedID = "video";
-		ads.bundleIdentifier = "com.example.bus";
-		ads.gameAccount = GameAccount.DorriVex_Android;
-		go.SetActive (true);
+		DMAD ads = Ads (a => {
+			a.gPBannerID = "banner";
+			a.gPCrossPromoID = "promo";
+			a.gPRewardedID = "video";
+			a.bundleIdentifier = "com.example.bus";
+			a.gameAccount = GameAccount.DorriVex_Android;
+		});
 		Assert.Contains ("Banner shown: banner", Engine.Log);
 		ads.HideBanner ();
 		ads.ShowBanner ();
@@ -204,13 +202,11 @@ public class MenuTests : Scene
 	public void AdManagerOnIOSRequestsItsIOSAdUnits ()
 	{
 		Application.platform = RuntimePlatform.IPhonePlayer;
-		GameObject go = Obj ("DMAD", false);
-		DMAD ads = go.AddComponent<DMAD> ();
-		ads.gPBannerID = "banner";
-		ads.gPInterstitialID = "inter";
-		ads.iOSBannerID = "ios banner";
-		ads.iOSInterstitialID = "ios inter";
-		go.SetActive (true);
+		DMAD ads = Ads (a => {
+			a.gPBannerID = "banner";
+			a.iOSBannerID = "ios banner";
+			a.iOSInterstitialID = "ios inter";
+		});
 		ads.ShowInterstitial ("3");
 		Run (0.3f);
 		Assert.Contains ("Banner shown: ios banner", Engine.Log);

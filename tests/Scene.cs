@@ -85,11 +85,14 @@ public abstract class Scene
 		return script;
 	}
 
-	protected static DMAD Ads ()
+	// The ad manager with the interstitial "inter", given its other ids before it wakes and requests.
+	protected static DMAD Ads (System.Action<DMAD> ids = null)
 	{
 		GameObject go = Obj ("DMAD", false);
 		DMAD ads = go.AddComponent<DMAD> ();
 		ads.gPInterstitialID = "inter";
+		if (ids != null)
+			ids (ads);
 		go.SetActive (true);
 		return ads;
 	}
