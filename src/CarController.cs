@@ -49,7 +49,7 @@ public class CarController : MonoBehaviour
 	Vector2 lastMousePosition;
 	public float totalRotation;
 	bool reachedMaxRotation,isMouseUp;
-	int platform;
+	RuntimePlatform platform;
 	RaycastHit hitt;
 	public int i;
 	RaycastHit hit,hit2;
@@ -65,7 +65,7 @@ public class CarController : MonoBehaviour
 	void Start () 
 	{
 		sir = false;
-		camS = false;
+		isInnerCamOn = false;
 		levels = Application.loadedLevel;
 		isGameStart = true;
 		yamount = 0f;
@@ -79,31 +79,23 @@ public class CarController : MonoBehaviour
 		isjoystickup = true;
 		apply_gas = false;
 		apply_brakes = false;
-		platform = (int)Application.platform;
+		platform = Application.platform;
 		carscript = (CarController)transform.GetComponent("CarController");
 		flag = false;
-		Vector3 temp = hcamera.WorldToScreenPoint (GasPad.transform.position);
-		Vector3 temppp = hcamera.ScreenToWorldPoint (temp);
-		GasPad.transform.position = temppp;
-
-		temp = hcamera.WorldToScreenPoint (BreakPad.transform.position);
-		temppp = hcamera.ScreenToWorldPoint (temp);
-		BreakPad.transform.position = temppp;
-
-		temp = hcamera.WorldToScreenPoint (GearPad.transform.position);
-		temppp = hcamera.ScreenToWorldPoint (temp);
-		GearPad.transform.position = temppp;
+		GasPad.transform.position = hcamera.ScreenToWorldPoint (hcamera.WorldToScreenPoint (GasPad.transform.position));
+		BreakPad.transform.position = hcamera.ScreenToWorldPoint (hcamera.WorldToScreenPoint (BreakPad.transform.position));
+		GearPad.transform.position = hcamera.ScreenToWorldPoint (hcamera.WorldToScreenPoint (GearPad.transform.position));
 
 		// The steer preference defaults to 15, which gives 270 / 15 = 18. A stored 0 would divide
 		// by zero and give infinity.
 		divider = 270f/PlayerPrefs.GetInt ("steer", 15);
 		// Only a stored 1 enables four-wheel drive, and a missing key reads as 0.
-		isFourWheelDrive = PlayerPrefs.GetInt ("fourwheeldrive") == 1 ? true : false;
+		isFourWheelDrive = PlayerPrefs.GetInt ("fourwheeldrive") == 1;
 		handleTexture = (Texture2D)Resources.Load ("handle", typeof(Texture2D));
 
 
 
-		carIdle_audio = transform.gameObject.AddComponent<AudioSource>() as AudioSource;
+		carIdle_audio = transform.gameObject.AddComponent<AudioSource>();
 		carIdle_audio.clip = sound_carIdle;
 		carIdle_audio.playOnAwake = false;
 		carIdle_audio.rolloffMode = AudioRolloffMode.Linear;
@@ -111,7 +103,7 @@ public class CarController : MonoBehaviour
 		carIdle_audio.loop = true;
 		carIdle_audio.PlayDelayed (2);
 
-		raceUp_audio = transform.gameObject.AddComponent<AudioSource>() as AudioSource;
+		raceUp_audio = transform.gameObject.AddComponent<AudioSource>();
 		raceUp_audio.clip = sound_raceUp;
 		raceUp_audio.playOnAwake = false;
 		raceUp_audio.pitch = 0;
@@ -167,19 +159,18 @@ public class CarController : MonoBehaviour
 			Touch touch;
 			int fingersOnScreen=Input.touchCount;
 
-			// This inner if applies only when no finger is on screen, and then only for platform
-			// values 11 or 8.
+			// This inner if applies only when no finger is on screen, and then only on Android or
+			// iOS.
 			if(fingersOnScreen==0)
-			if (platform == 11 || platform == 8) {
+			if (platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer) {
 				power = 0f;
 				brake = 0f;
 				apply_brakes = false;
 				apply_gas = false;
 			}
 			touchDown = false;
-			// Application.platform cast to int: 0 or 7 takes the mouse path, and every other value
-			// takes the touch path.
-			if(platform == 0 || platform == 7)
+			// The editors take the mouse path, and every other platform takes the touch path.
+			if(platform == RuntimePlatform.OSXEditor || platform == RuntimePlatform.WindowsEditor)
 			{
 				ray = hcamera.ScreenPointToRay(Input.mousePosition);
 				if(Physics.Raycast(ray,out hit))
@@ -214,13 +205,13 @@ public class CarController : MonoBehaviour
 
 						if(hit.collider.gameObject==cameraS)
 						{
-							if(!camS){
+							if(!isInnerCamOn){
 								inerCam.SetActive(true);
-								camS = true;
+								isInnerCamOn = true;
 							}
-							else if(camS){
+							else if(isInnerCamOn){
 								inerCam.SetActive(false);
-								camS = false;
+								isInnerCamOn = false;
 							}
 						}
 
@@ -272,7 +263,6 @@ public class CarController : MonoBehaviour
 			}
 			else 
 			{
-				bool gasClicked = false;
 				// The first pass handles the touches that began or ended this frame.
 				while (j < fingersOnScreen && !isGameOver)
 				{
@@ -325,13 +315,13 @@ public class CarController : MonoBehaviour
 
 							if(hit.collider.gameObject==cameraS)
 							{
-								if(!camS){
+								if(!isInnerCamOn){
 									inerCam.SetActive(true);
-									camS = true;
+									isInnerCamOn = true;
 								}
-								else if(camS){
+								else if(isInnerCamOn){
 									inerCam.SetActive(false);
-									camS = false;
+									isInnerCamOn = false;
 								}
 							}
 						}
@@ -407,7 +397,7 @@ public class CarController : MonoBehaviour
 				// Example: a 1500 kg body gives 750 brake torque on all four wheels.
 				brake = (GetComponent<Rigidbody>().mass * 0.5f);
 			}
-			power = power * enginePower*1;
+			power = power * enginePower;
 
 			GetCollider(0).steerAngle =  steer;
 			GetCollider(1).steerAngle =  steer;
@@ -480,8 +470,7 @@ public class CarController : MonoBehaviour
 	/// This looks up the component on each call. wheels[n] must carry a WheelCollider.
 	/// </summary>
 	WheelCollider GetCollider(int n){
-		WheelCollider tempp = wheels[n].gameObject.GetComponent<WheelCollider>();
-		return tempp;
+		return wheels[n].gameObject.GetComponent<WheelCollider>();
 	}
 	public void ApplyBreaks () {
 		Debug.Log (transform.name + " breaks");
@@ -554,7 +543,7 @@ public class CarController : MonoBehaviour
 	float timeToCollide;
 	private Texture2D handleTexture;
 	private RaycastHit hitinside;
-	bool sir = false, camS = false;
+	bool sir = false, isInnerCamOn = false;
 	public AudioClip Carignition;
 	public GameObject StartTheCarText;
 	public GameObject hornButton;
