@@ -110,64 +110,64 @@ public class TimeController : MonoBehaviour {
 		// already had.
 		if (Application.loadedLevel == 3) 
 		{
-			cash.text = ("100$").ToString();
+			cash.text = "100$";
 		}
 		if (Application.loadedLevel == 4) 
 		{
-			cash.text = ("500$").ToString();
+			cash.text = "500$";
 		}
 		if (Application.loadedLevel == 5) 
 		{
-			cash.text = ("800$").ToString();
+			cash.text = "800$";
 		}
 		if (Application.loadedLevel == 6) 
 		{
-			cash.text = ("1200$").ToString();
+			cash.text = "1200$";
 		}
 
 		if (Application.loadedLevel == 7) 
 		{
-			cash.text = ("1600$").ToString();
+			cash.text = "1600$";
 		}
 		if (Application.loadedLevel == 8) 
 		{
-			cash.text = ("1800$").ToString();
+			cash.text = "1800$";
 		}
 		if (Application.loadedLevel == 9) 
 		{
-			cash.text = ("2000$").ToString();
+			cash.text = "2000$";
 		}
 		if (Application.loadedLevel == 10) 
 		{
-			cash.text = ("2200$").ToString();
+			cash.text = "2200$";
 		}
 		if (Application.loadedLevel == 11) 
 		{
-			cash.text = ("2600$").ToString();
+			cash.text = "2600$";
 		}
 		if (Application.loadedLevel == 12) 
 		{
-			cash.text = ("2800$").ToString();
+			cash.text = "2800$";
 		}
 		if (Application.loadedLevel == 13) 
 		{
-			cash.text = ("3000$").ToString();
+			cash.text = "3000$";
 		}
 		if (Application.loadedLevel == 14) 
 		{
-			cash.text = ("3100$").ToString();
+			cash.text = "3100$";
 		}
 		if (Application.loadedLevel == 15) 
 		{
-			cash.text = ("3200$").ToString();
+			cash.text = "3200$";
 		}
 		if (Application.loadedLevel == 16) 
 		{
-			cash.text = ("3300$").ToString();
+			cash.text = "3300$";
 		}
 		if (Application.loadedLevel == 17) 
 		{
-			cash.text = ("3400$").ToString();
+			cash.text = "3400$";
 		}
 
 		if (Input.GetKeyUp(KeyCode.Escape))
