@@ -10,13 +10,13 @@ public class CollisionDetection : MonoBehaviour {
 	/// <summary>
 	/// Static, so these flags survive a scene reload; Start resets them for each new scene.
 	/// </summary>
-	static bool val = false;
+	static bool isCashPaid = false;
 	static bool val2 = false;
 
 
 	// Use this for initialization
 	void Start () {
-		val = false;
+		isCashPaid = false;
 		val2 = false;
 		playerCube.SetActive(false);
 	}
@@ -32,12 +32,12 @@ public class CollisionDetection : MonoBehaviour {
 		if (hit.collider.name == "destination") {
 			
 			Debug.Log(hit.collider.name);
-			// val makes repeated contacts with the destination pay the 100 cash only once.
-			if(val == false)
+			// isCashPaid makes repeated contacts with the destination pay the 100 cash only once.
+			if(isCashPaid == false)
 			{
 			PlayerPrefs.SetInt ("myCash", PlayerPrefs.GetInt ("myCash") + 100);
 			tmCash.text = PlayerPrefs.GetInt("myCash").ToString();
-			val = true;					
+			isCashPaid = true;					
 			
 			// timeScale 0 freezes physics and scaled time until something sets it back to 1.
 			Time.timeScale =0;

@@ -571,9 +571,9 @@ public class DMAD : MonoBehaviour{
 
     public bool isShowLoading()
     {
-        int qType = RemoteSettings.GetInt("IsAdLoadingActive", 1);
+        int loadingActive = RemoteSettings.GetInt("IsAdLoadingActive", 1);
 
-        if(qType == 0)
+        if(loadingActive == 0)
             return false;
         else
             return true;

@@ -12,9 +12,9 @@ public class Detection : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		Vector3 fwd = transform.TransformDirection (Vector3.up);
+		Vector3 up = transform.TransformDirection (Vector3.up);
 		// Casts along the object's own downward axis, up to 20 units.
-		if (Physics.Raycast (transform.position, -fwd, out hit, 20)) {		
+		if (Physics.Raycast (transform.position, -up, out hit, 20)) {		
 			if(hit.collider.name == "Parking" && status == false)
 			{
 				// status limits the snap to one time; the body stays kinematic afterwards.
