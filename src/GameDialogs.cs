@@ -82,8 +82,6 @@ public class GameDialogs : MonoBehaviour
 						PlayerPrefs.SetInt ("LevelOpen", Application.loadedLevel - 1);
 				}	
 				
-				// cash 	
-				int l = (Application.loadedLevel - 2) * 1000;			
 				DMAD.Instance.ShowInterstitial ("Ads");		
 		}
 		
