@@ -151,7 +151,7 @@ public class CarLoading : MonoBehaviour {
 			cartiltControlls.SetActive (false);
 			// Snaps the vehicle onto the stop marker so the rider's walk lines up with the vehicle
 			// wherever the player actually stopped.
-			transform.position = new Vector3 (pCube1.transform.position.x,pCube1.transform.position.y,pCube1.transform.position.z);
+			transform.position = pCube1.transform.position;
 			transform.rotation = pCube1.transform.rotation;
 			transform.GetComponent<RadarSystem> ().enabled = false;
 			transform.GetComponent<Rigidbody> ().isKinematic = true;
@@ -171,7 +171,7 @@ public class CarLoading : MonoBehaviour {
 			left.GetComponent<Image> ().enabled = false;
 			right.GetComponent<Image> ().enabled = false;
 			cartiltControlls.SetActive (false);
-			transform.position = new Vector3 (pCube2.transform.position.x,pCube2.transform.position.y,pCube2.transform.position.z);
+			transform.position = pCube2.transform.position;
 			transform.rotation = pCube2.transform.rotation;
 			transform.GetComponent<RadarSystem> ().enabled = false;
 			passanger2.GetComponent<Animation> ().CrossFade ("walk");
@@ -188,7 +188,7 @@ public class CarLoading : MonoBehaviour {
 			left.GetComponent<Image> ().enabled = false;
 			right.GetComponent<Image> ().enabled = false;
 			cartiltControlls.SetActive (false);
-			transform.position = new Vector3 (pCube3.transform.position.x,pCube3.transform.position.y,pCube3.transform.position.z);
+			transform.position = pCube3.transform.position;
 			transform.rotation = pCube3.transform.rotation;
 			transform.GetComponent<RadarSystem> ().enabled = false;
 			passanger3.GetComponent<Animation> ().CrossFade ("walk");
@@ -204,7 +204,7 @@ public class CarLoading : MonoBehaviour {
 			left.GetComponent<Image> ().enabled = false;
 			right.GetComponent<Image> ().enabled = false;
 			cartiltControlls.SetActive (false);
-			transform.position = new Vector3 (pCube4.transform.position.x,pCube4.transform.position.y,pCube4.transform.position.z);
+			transform.position = pCube4.transform.position;
 			transform.rotation = pCube4.transform.rotation;
 			transform.GetComponent<RadarSystem> ().enabled = false;
 			transform.GetComponent<Rigidbody> ().isKinematic = true;
@@ -227,7 +227,7 @@ public class CarLoading : MonoBehaviour {
 			left.GetComponent<Image> ().enabled = false;
 			right.GetComponent<Image> ().enabled = false;
 			cartiltControlls.SetActive (false);
-			transform.position = new Vector3 (pCube5.transform.position.x,pCube5.transform.position.y,pCube5.transform.position.z);
+			transform.position = pCube5.transform.position;
 			transform.rotation = pCube5.transform.rotation;
 			transform.GetComponent<RadarSystem> ().enabled = false;
 			passanger5.SetActive (true);
@@ -245,7 +245,7 @@ public class CarLoading : MonoBehaviour {
 			left.GetComponent<Image> ().enabled = false;
 			right.GetComponent<Image> ().enabled = false;
 			cartiltControlls.SetActive (false);
-			transform.position = new Vector3 (pCube6.transform.position.x,pCube6.transform.position.y,pCube6.transform.position.z);
+			transform.position = pCube6.transform.position;
 			transform.rotation = pCube6.transform.rotation;
 			transform.GetComponent<RadarSystem> ().enabled = false;
 			passanger6.SetActive (true);
@@ -262,7 +262,7 @@ public class CarLoading : MonoBehaviour {
 			left.GetComponent<Image> ().enabled = false;
 			right.GetComponent<Image> ().enabled = false;
 			cartiltControlls.SetActive (false);
-			transform.position = new Vector3 (pCube1.transform.position.x,pCube1.transform.position.y,pCube1.transform.position.z);
+			transform.position = pCube1.transform.position;
 			transform.rotation = pCube1.transform.rotation;
 			transform.GetComponent<RadarSystem> ().enabled = false;
 			transform.GetComponent<Rigidbody> ().isKinematic = true;
@@ -283,7 +283,7 @@ public class CarLoading : MonoBehaviour {
 			left.GetComponent<Image> ().enabled = false;
 			right.GetComponent<Image> ().enabled = false;
 			cartiltControlls.SetActive (false);
-			transform.position = new Vector3 (pCube3.transform.position.x,pCube3.transform.position.y,pCube3.transform.position.z);
+			transform.position = pCube3.transform.position;
 			transform.rotation = pCube3.transform.rotation;
 			transform.GetComponent<RadarSystem> ().enabled = false;
 			passanger3.GetComponent<Animation> ().CrossFade ("walk");
@@ -299,7 +299,7 @@ public class CarLoading : MonoBehaviour {
 			left.GetComponent<Image> ().enabled = false;
 			right.GetComponent<Image> ().enabled = false;
 			cartiltControlls.SetActive (false);
-			transform.position = new Vector3 (pCube4.transform.position.x,pCube4.transform.position.y,pCube4.transform.position.z);
+			transform.position = pCube4.transform.position;
 			transform.rotation = pCube4.transform.rotation;
 			transform.GetComponent<RadarSystem> ().enabled = false;
 			transform.GetComponent<Rigidbody> ().isKinematic = true;
@@ -323,7 +323,7 @@ public class CarLoading : MonoBehaviour {
 			left.GetComponent<Image> ().enabled = false;
 			right.GetComponent<Image> ().enabled = false;
 			cartiltControlls.SetActive (false);
-			transform.position = new Vector3 (pCube6.transform.position.x,pCube6.transform.position.y,pCube6.transform.position.z);
+			transform.position = pCube6.transform.position;
 			transform.rotation = pCube6.transform.rotation;
 			transform.GetComponent<RadarSystem> ().enabled = false;
 			passanger6.SetActive (true);
